@@ -1,0 +1,14 @@
+using UnityEngine;
+using DarkTonic.MasterAudio;
+
+public class EndBlock : MonoBehaviour {
+	public Transform imEnder;
+	public EndBlock previousBlock;
+	public Transform obstPos;
+	public Transform[] obstaclesPositions;
+	private Transform player;
+	void Start(){
+		// Needs PlayerControl.Instance to exist when this block starts.
+		this.player = PlayerControl.Instance.transform;
+	}
+}

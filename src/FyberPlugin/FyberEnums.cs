@@ -1,0 +1,62 @@
+namespace FyberPlugin
+{
+	/// <summary>
+	/// Renaming a member changes its ToString text, so the lowercase and underscore spellings stay
+	/// as declared.
+	/// </summary>
+	public enum UserGender
+	{
+		male,
+		female,
+		other
+	}
+	
+	public enum UserEthnicity
+	{
+		asian,
+		black,
+		hispanic,
+		indian,
+		middle_eastern,
+		native_american,
+		pacific_islander,
+		white,
+		other
+	}
+	
+	public enum UserMaritalStatus
+	{
+		single,
+		relationship,
+		married,
+		divorced,
+		engaged
+	}
+	
+	public enum UserSexualOrientation
+	{
+		straight,
+		bisexual,
+		gay,
+		unknown
+	}
+	
+	public enum UserEducation
+	{
+		other,
+		none,
+		high_school,
+		in_college,
+		some_college,
+		associates,
+		bachelors,
+		masters,
+		doctorate
+	}
+	
+	public enum UserConnection
+	{
+		wifi,
+		three_g
+	}
+}
