@@ -112,3 +112,19 @@ public class AudioController : MonoBehaviour
     }
 
 }
+
+[System.Serializable]
+public class Music
+{
+    public string name;
+    public MusicType type;
+    public AudioClip clip;
+}
+
+[System.Serializable]
+public class Sound
+{
+    public string name;
+    public SoundType type;
+    public AudioClip clip;
+}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using AnimationEvent = CharacterAction.AnimationEvent;
 
 /// <summary>
 /// Singleton that runs the delayed coroutines for the static animation helpers. It is created on

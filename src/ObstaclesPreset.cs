@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using MoreMountains.NiceVibrations;
 
 public class ObstaclesPreset : MonoBehaviour {
 	static List<GameObject> obstaclesToBatch = new List<GameObject>();

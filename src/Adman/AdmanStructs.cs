@@ -3,6 +3,12 @@ using UnityEngine;
 
 namespace Adman
 {
+    public struct AdmanData { }
+
+    public struct AdmanId { }
+
+    public struct UserId { }
+
     public delegate void BannerStringDelegate(string val);
 
     public delegate void BannerEmptyDelegate();
