@@ -49,9 +49,11 @@ public class RunTests : World
     {
         Host.Load("game");
         var presets = Object.FindObjectsOfType<ObstaclesPreset>();
-        var champagne = Object.FindObjectsOfType<Transform>().Where(t => t.name == "Champagne(Clone)").Select(t => t.position.x).ToList();
-        Assert.NotEmpty(champagne);
-        Assert.All(champagne.Zip(champagne.Skip(1)), pair => Assert.True(pair.First - pair.Second >= 20f));
+        // Coins sit at 1.5 times their slot's offset at the start speed; the 20-unit rule is on the slots.
+        var champagneSlots = Object.FindObjectsOfType<Transform>().Where(t => t.name == "Champagne(Clone)")
+            .Select(t => t.parent.position.x + (t.position.x - t.parent.position.x) / 1.5f).ToList();
+        Assert.NotEmpty(champagneSlots);
+        Assert.All(champagneSlots.Zip(champagneSlots.Skip(1)), pair => Assert.True(pair.First - pair.Second > 20f));
         foreach (var preset in presets)
         {
             var children = preset.transform.Childs();

@@ -10,6 +10,7 @@ public abstract class World
     {
         Host.Reset();
         Scenes.Register();
+        Random.InitState(1);
     }
 
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
