@@ -45,8 +45,7 @@ public class MenuTests : World
         Assert.Equal(1, shop.selectedSkin);
 
         Host.Run(2f);
-        Vector3 target = shop.skinsObjects[1].Find("#MenuCamTarget").position;
-        Assert.True(Vector3.Distance(Camera.main.transform.position, target) < 0.01f);
+        Near(shop.skinsObjects[1].Find("#MenuCamTarget").position, Camera.main.transform.position);
     }
 
     [Fact]

@@ -21,5 +21,7 @@ public abstract class World
         Host.Frame();
     }
 
+    protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 1e-3f, $"{expected} != {actual}");
+
     protected static string Label(string name) => Find<UnityEngine.UI.Text>(name).text;
 }

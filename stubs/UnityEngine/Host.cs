@@ -32,6 +32,7 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Time.time = Time.realtimeSinceStartup = 0f;
             Time.timeScale = 1f;
+            Time.fixedDeltaTime = 0.02f;
             Time.frameCount = 0;
             AudioListener.volume = 1f;
         }
