@@ -61,7 +61,7 @@ public class MecanimHelper : MonoBehaviour
         anim.animator = animator;
         anim.name = _name;
         anim.boolValue = !_value;
-        instance.StartCoroutine(instance.ChangeAnimState(anim, delay));
+        Instance().StartCoroutine(Instance().ChangeAnimState(anim, delay));
     }
 
     public static void SetAnimationEvent(AnimationEvent animationEvent)

@@ -44,16 +44,16 @@ public class EngineTests : World
         Animator animator = null;
         Receiver receiver = null;
         Host.Build(() => receiver = (animator = Make("Body").AddComponent<Animator>()).gameObject.AddComponent<Receiver>());
-        MecanimHelper.SetFinitAnimation(animator, "jump");
-        Assert.True(animator.GetBool("jump"));
-        Host.Run(0.15f);
-        Assert.False(animator.GetBool("jump"));
-
         MecanimHelper.SetFinitAnimation(animator, "slide", true, 0.5f);
         Host.Run(0.4f);
         Assert.True(animator.GetBool("slide"));
         Host.Run(0.15f);
         Assert.False(animator.GetBool("slide"));
+
+        MecanimHelper.SetFinitAnimation(animator, "jump");
+        Assert.True(animator.GetBool("jump"));
+        Host.Run(0.15f);
+        Assert.False(animator.GetBool("jump"));
 
         MecanimHelper.SetAnimationEvent(new CharacterAction.AnimationEvent { go = animator.gameObject, functionName = "Hit", delay = 0.3f });
         Host.Run(0.25f);
