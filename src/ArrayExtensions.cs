@@ -22,14 +22,14 @@ public static class ArrayExtensions
 
         for (int i = 0; i < count; i++)
         {
-            // Distinct items are only drawn when count is less than the length; otherwise repeats
-            // are allowed, since distinct picks could never fill the result.
-            if (count < array.Length)
+            // Distinct items are only drawn when count is less than the number of distinct items;
+            // otherwise repeats are allowed, since distinct picks could never fill the result.
+            if (count < array.Distinct().Count())
             {
                 T newEl = array.RandomItem();
 
-                // Default slots count as empty here because Contains skips nulls.
-                while (result.Contains(newEl))
+                // Only the slots filled so far are searched.
+                while (result.Take(i).Contains(newEl))
                 {
                     newEl = array.RandomItem();
                 }
@@ -55,12 +55,12 @@ public static class ArrayExtensions
 
         for (int i = 0; i < count; i++)
         {
-            if (count < array.Length)
+            if (count < array.Distinct().Count())
             {
                 T newEl = array.RandomItem();
 
                 if(!canRepeat)
-                    while (result.Contains(newEl))
+                    while (result.Take(i).Contains(newEl))
                     {
                         newEl = array.RandomItem();
                     }

@@ -97,8 +97,9 @@ public class Breakable : MonoBehaviour
                 objRB.AddExplosionForce(500, PlayerControl.Instance.transform.position, 100);
                 if (!destroyMainObject && obj.transform != transform)
                     Destroy(obj.gameObject, 3);
-                // Every piece is destroyed after 2.9 s, which comes before any 3 s call.
-                Destroy(obj.gameObject, 2.9f);
+                // With the main object destroyed at 3 s, the pieces go at 2.9 s.
+                else if (destroyMainObject)
+                    Destroy(obj.gameObject, 2.9f);
             }
             if (destroyMainObject)
                 Destroy(gameObject, 3);

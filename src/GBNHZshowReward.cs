@@ -77,6 +77,7 @@ public class GBNHZshowReward : MonoBehaviour
             {
                 btn.GetComponent<GBNHZbtnReward>().EndLoading();
                 Destroy(gameObject);
+                return;
             }
             if (HZIncentivizedAd.IsAvailable())
             {

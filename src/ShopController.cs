@@ -5,7 +5,7 @@ public class ShopController : MonoBehaviour
 {
     public Text moneyCount;
     public GameObject objectToShow;
-    private int money;
+    private int money = -1;
     void Update()
     {
         // Only rewrites the label when the amount changes, to avoid rebuilding the text every

@@ -20,8 +20,8 @@ public class CharacterAction
     }
 
     /// <summary>
-    /// Every event must have a target object; PlayAnimation fills empty ones with the animation's
-    /// object.
+    /// Every event must have a target object; PlayAnimation, which runs first, fills empty ones
+    /// with the animation's object.
     /// </summary>
     public void Act()
     {
@@ -108,8 +108,9 @@ public class AnimationsHelper : MonoBehaviour
         {
             if (actions[i].name == _name)
             {
+                bool played = PlayAnimation(actions[i]);
                 actions[i].Act();
-                if (PlayAnimation(actions[i]))
+                if (played)
                 {
                     currentAction = actions[i];
                 }

@@ -81,7 +81,7 @@ public class EngineTests : World
             legacy.actions = new[]
             {
                 new CharacterAction { name = "run", animationName = "run", interrupt = true, events = new CharacterAction.AnimationEvent[0] },
-                new CharacterAction { name = "jump", animationName = "jump", interrupt = true, mustEnd = true, events = new[] { hit } },
+                new CharacterAction { name = "jump", animationName = "jump", interrupt = true, mustEnd = true, events = new[] { hit, new CharacterAction.AnimationEvent { functionName = "Hit" } } },
                 new CharacterAction { name = "fall", animationName = "fall", interrupt = true, events = new CharacterAction.AnimationEvent[0] },
             };
             legacy.currentAction = legacy.actions[0];
@@ -90,7 +90,7 @@ public class EngineTests : World
         Assert.True(mecanim.animator.GetBool("jump"));
 
         legacy.SetTrigger("jump");
-        Assert.True(animation.IsPlaying("jump") && legacy.currentAction.name == "jump" && receiver.hits == 1);
+        Assert.True(animation.IsPlaying("jump") && legacy.currentAction.name == "jump" && receiver.hits == 2);
         legacy.SetBool("fall", true);
         Assert.True(animation.IsPlaying("jump") && legacy.currentAction.name == "jump");
         Host.Run(0.6f);
@@ -247,6 +247,8 @@ public class EngineTests : World
         Assert.Equal(3, items.RandomArray(3, false).Distinct().Count());
         Assert.Contains(Enumerable.Range(0, 50), i => items.RandomArray(3, true).Distinct().Count() < 3);
         Assert.Equal(6, items.RandomArray(6).Length);
+        Assert.Contains(Enumerable.Range(0, 50), i => new[] { 0, 1, 2 }.RandomArray(1)[0] == 0);
+        Assert.True(System.Threading.Tasks.Task.Run(() => new[] { 7, 7, 7 }.RandomArray(2, false)).Wait(1000));
         Assert.True(new[] { null, "a" }.Contains("a") && !new[] { null, "a" }.Contains(null));
 
         var parent = Make("Parent");

@@ -97,6 +97,13 @@ public class RunTests : World
         Assert.NotNull(GameObject.Find("Crate"));
         Host.Run(0.1f);
         Assert.Null(GameObject.Find("Crate"));
+
+        Breakable barrel = null;
+        Host.Build(() => (barrel = Scenes.Make("Barrel").AddComponent<Breakable>()).gameObject.AddComponent<Collider>());
+        (barrel.audio, barrel.destroyMainObject) = (barrel.gameObject.AddComponent<AudioSource>(), false);
+        barrel.Health = 0;
+        Host.Run(3.5f);
+        Assert.NotNull(GameObject.Find("Barrel"));
     }
 
     [Fact]
