@@ -9,9 +9,6 @@ using AnimationEvent = CharacterAction.AnimationEvent;
 public class MecanimHelper : MonoBehaviour
 {
     static MecanimHelper instance;
-    public MecanimHelper()
-    {
-    }
 
     public static MecanimHelper Instance()
     {

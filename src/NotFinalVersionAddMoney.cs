@@ -3,10 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class NotFinalVersionAddMoney : MonoBehaviour
 {
-    public NotFinalVersionAddMoney()
-    {
-    }
-
     void Start()
     {
         Destroy(this.gameObject);

@@ -4,9 +4,6 @@ public class RagdollLoader : MonoBehaviour
 {
     public GameObject ragdoll;
     public GameObject newModel;
-    public RagdollLoader()
-    {
-    }
 
     // Use this for initialization
     void Start()

@@ -13,9 +13,6 @@ public class WorldInit : MonoBehaviour
     public GameObject[] dontDestroyOnLoadPrefabs;
     public GameObject[] randomSpawn;
 
-    public WorldInit()
-    {
-    }
     void Awake()
     {
         if (instantiatedObjects == null)
