@@ -13,7 +13,7 @@ public class MecanimHelper : MonoBehaviour
     public static MecanimHelper Instance()
     {
         if (instance == null) {
-            MecanimHelper mecanimHelper = new GameObject("MecanimHelper", new System.Type[]{typeof(MecanimHelper)}).GetComponent<MecanimHelper>();
+            MecanimHelper mecanimHelper = new GameObject("MecanimHelper", typeof(MecanimHelper)).GetComponent<MecanimHelper>();
             // Called by hand so the new component is stored as the instance before it is returned.
             mecanimHelper.Awake();
             return mecanimHelper;
@@ -41,8 +41,7 @@ public class MecanimHelper : MonoBehaviour
             Instance();
         }
         animator.SetBool(_name, _value);
-        AnimToSet anim;
-        anim = new AnimToSet();
+        AnimToSet anim = new AnimToSet();
         anim.animator = animator;
         anim.name = _name;
         anim.boolValue = !_value;
@@ -53,8 +52,7 @@ public class MecanimHelper : MonoBehaviour
     public static void SetFinitAnimation(Animator animator, string _name, bool _value, float delay)
     {
         animator.SetBool(_name, _value);
-        AnimToSet anim;
-        anim = new AnimToSet();
+        AnimToSet anim = new AnimToSet();
         anim.animator = animator;
         anim.name = _name;
         anim.boolValue = !_value;
@@ -75,10 +73,9 @@ public class MecanimHelper : MonoBehaviour
     IEnumerator ChangeAnimState(AnimToSet animToSet, float time)
     {
         yield return new WaitForSeconds(time);
-        AnimToSet anim = animToSet;
-        if (anim.animator != null)
+        if (animToSet.animator != null)
         {
-            anim.animator.SetBool(anim.name, anim.boolValue);
+            animToSet.animator.SetBool(animToSet.name, animToSet.boolValue);
         }
     }
 

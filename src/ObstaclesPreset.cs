@@ -16,7 +16,7 @@ public class ObstaclesPreset : MonoBehaviour {
 		}
 		foreach(Transform pos in obstaclesPoses){
 			GameObject g = availableObstacles.RandomItem();
-			GameObject obs = Instantiate(g,pos.position,g.transform.rotation) as GameObject;
+			GameObject obs = Instantiate(g,pos.position,g.transform.rotation);
 			obs.transform.parent = transform;
 		}
         
@@ -37,7 +37,7 @@ public class ObstaclesPreset : MonoBehaviour {
 				float multyplier = Mathf.Max((player.speed*1.5f)/player.startSpeed,1.2f);
 				Vector3 coinPos = pos.localPosition.YZ(pos.localPosition.x*multyplier);
 
-				GameObject coinObj = Instantiate(coin) as GameObject;
+				GameObject coinObj = Instantiate(coin);
 				coinObj.transform.parent = transform;
 				coinObj.transform.localPosition = coinPos;
 			}

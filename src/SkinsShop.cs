@@ -80,7 +80,7 @@ public class SkinsShop : MonoBehaviour
         {
             // Skin 0 is always treated as owned; other skins count as owned only when their stored
             // flag is nonzero, so a fresh install owns just skin 0.
-            skins[i].bought = PlayerPrefs.GetInt("skin_" + i + "bought") == 0 ? false : true;
+            skins[i].bought = PlayerPrefs.GetInt("skin_" + i + "bought") != 0;
         }
 
         // With no saved key this returns 0, which selects the always-owned skin.

@@ -21,7 +21,7 @@ public class WorldInit : MonoBehaviour
         }
         for (int i = 0; i < dontDestroyOnLoadPrefabs.Length; i++)
         {
-            if ((!instantiatedObjects.Contains(dontDestroyOnLoadPrefabs[i])))
+            if (!instantiatedObjects.Contains(dontDestroyOnLoadPrefabs[i]))
             {
                 GameObject go = Instantiate(dontDestroyOnLoadPrefabs[i]);
                 DontDestroyOnLoad(go);
@@ -34,7 +34,7 @@ public class WorldInit : MonoBehaviour
         {
             if (prefabs[i] != null)
             {
-                GameObject temp = Instantiate(prefabs[i]);
+                Instantiate(prefabs[i]);
             }
         }
 

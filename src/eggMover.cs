@@ -20,7 +20,7 @@ public class eggMover : MonoBehaviour
             if (isBonus == 0)
             {
                 GameObject go = Instantiate(bonuses[Random.Range(0, bonuses.Length)], transform.position,
-                                        Quaternion.Euler(new Vector3(270, 90, 270))) as GameObject;
+                                        Quaternion.Euler(new Vector3(270, 90, 270)));
                 // The bonus keeps the egg's original parent.
                 go.transform.parent = transform.parent;
                 // Destroy is deferred to frame end, so the reparent below still runs.
