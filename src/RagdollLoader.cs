@@ -61,16 +61,16 @@ public class RagdollLoader : MonoBehaviour
 
     public void PunchLoad(Vector3 explosionPosition, float explosionForce)
     {
-        Transform transform = Load();
+        Transform hips = Load();
 
-        if (transform != null)
+        if (hips != null)
         {
-            Rigidbody rb = transform.GetComponent<Rigidbody>();
+            Rigidbody rb = hips.GetComponent<Rigidbody>();
             if (rb != null)
             {
                 // Only the hips body is launched, directly away from the source. A force of 10
                 // gives a speed of 10 units/s.
-                rb.velocity = (transform.position - explosionPosition).normalized * explosionForce;
+                rb.velocity = (hips.position - explosionPosition).normalized * explosionForce;
             }
         }
     }

@@ -15,9 +15,9 @@ public class eggMover : MonoBehaviour
         if (!inMenu)
         {
             // Range 0–99, so there is a 1% chance the egg becomes a bonus.
-            int isBonus = Random.Range(0, 100);
+            int bonusRoll = Random.Range(0, 100);
 
-            if (isBonus == 0)
+            if (bonusRoll == 0)
             {
                 GameObject go = Instantiate(bonuses[Random.Range(0, bonuses.Length)], transform.position,
                                         Quaternion.Euler(new Vector3(270, 90, 270)));
