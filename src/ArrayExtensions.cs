@@ -19,12 +19,13 @@ public static class ArrayExtensions
     public static T[] RandomArray<T>(this T[] array, int count)
     {
         T[] result = new T[count];
+        int distinctCount = array.Distinct().Count();
 
         for (int i = 0; i < count; i++)
         {
             // Distinct items are only drawn when count is less than the number of distinct items;
             // otherwise repeats are allowed, since distinct picks could never fill the result.
-            if (count < array.Distinct().Count())
+            if (count < distinctCount)
             {
                 T newEl = array.RandomItem();
 
@@ -52,10 +53,11 @@ public static class ArrayExtensions
     public static T[] RandomArray<T>(this T[] array, int count,bool canRepeat)
     {
         T[] result = new T[count];
+        int distinctCount = array.Distinct().Count();
 
         for (int i = 0; i < count; i++)
         {
-            if (count < array.Distinct().Count())
+            if (count < distinctCount)
             {
                 T newEl = array.RandomItem();
 
